@@ -1,0 +1,125 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class Failed : MonoBehaviour {
+	public FPSController fpsController;
+	public FPSInputController fpsInputController;
+	public GunHanddle gunHandle;
+	public GameObject FPSCamera;
+	public static bool isHideCrossOver ;
+
+	public GUIText guiScore;
+	public bool army;
+	public GUISkin guiSkin;
+
+	public bool army5;
+	int timeReload;
+
+	public Texture levelFail;
+	public static bool isPause = false;
+	public Texture failtex;
+	public Texture backGround;
+	public bool ad_failed = true;
+	bool levelClearAd = true;
+
+	public bool collison_ocur;
+	// Use this for initialization
+	void Start () {
+		
+
+		Advertisement.Initialize ("YOUR_UNITY_ADS_GAME_ID", false);
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+
+
+
+
+
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+		if(other.gameObject.tag == "Enemy")
+		{
+			collison_ocur = true;
+		}
+	}
+
+	/// <summary>
+	/// OnGUI runs several times per frame, so these preference writes repeat while the screen is
+	/// shown.
+	/// </summary>
+	void OnGUI()
+	{
+		if (collison_ocur)
+		{
+			// The scene index is one above the level number: scene 2 sets "Level1", scene 5 sets
+			// "Level4".
+			if (Application.loadedLevel == 2) {
+				PlayerPrefs.SetInt ("Level1", 1);
+			}
+			if (Application.loadedLevel == 3) {
+				PlayerPrefs.SetInt ("Level2", 1);
+			}
+			if (Application.loadedLevel == 4) {
+				PlayerPrefs.SetInt ("Level3", 1);
+			}
+			if (Application.loadedLevel == 5) {
+				PlayerPrefs.SetInt ("Level4", 1);
+			}
+
+
+			GUI.DrawTexture(new Rect(Screen.width *0.001f,Screen.height*0,Screen.width * 1f,Screen.height*1.0f),backGround);
+			GUI.DrawTexture(new Rect(Screen.width *0.001f,Screen.height*0,Screen.width * 1f,Screen.height*1.0f),levelFail);
+			// The ad is tried only once per collision, because the flag is cleared even when no ad
+			// was ready.
+			if (ad_failed) {
+				if (Advertisement.isReady ()) {
+					Advertisement.Show ();
+				}
+				ad_failed = false;
+			}
+								
+
+			// Forces normal speed so the screen's buttons and the loaded scene are not frozen.
+			Time.timeScale = 1;
+			// The right button loads scene 1.
+			if (GUI.Button(new Rect(Screen.width * 0.78f ,Screen.height * 0.701f , Screen.width *  0.2f, Screen.height * 0.124f), "",guiSkin.customStyles[4]))
+			{
+				Time.timeScale = 1;
+				isPause = false;
+				Application.LoadLevel(1);
+				Time.timeScale = 1;
+
+			
+				
+			}
+			// The left button reloads the current scene.
+			if (GUI.Button(new Rect(Screen.width * 0.54f,Screen.height * 0.701f,Screen.width *  0.2f, Screen.height * 0.124f), "",guiSkin.customStyles[5]))
+			{
+				Time.timeScale = 1;
+				Application.LoadLevel(Application.loadedLevel);
+				fpsController.enabled = true;
+				fpsInputController.enabled = true;
+				gunHandle.enabled = true;
+				isHideCrossOver = false;
+				Time.timeScale = 1;
+
+			
+			
+				
+			}
+
+		}
+
+
+
+
+
+
+	}
+}
