@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// A script of the player that the fail screen switches back on; nothing else of it is called.
+/// </summary>
+public class FPSController : MonoBehaviour {
+}

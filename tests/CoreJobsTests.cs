@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using System.Runtime.InteropServices;
+using GooglePlayGames;
+using GooglePlayGames.Native;
+using GooglePlayGames.Native.Cwrapper;
+using GooglePlayGames.Native.PInvoke;
+using UnityEngine;
+using Xunit;
+
+public class CoreJobsTests : SceneTest
+{
+	[Fact]
+	public void Animations_shows_the_characters_after_two_seconds()
+	{
+		GameObject characters = new GameObject("Chracters");
+		characters.SetActive(false);
+		Make<Animations>("Animations").Chracters = characters;
+		RunUntil(1.9f);
+		Assert.False(characters.activeSelf);
+		RunUntil(2.1f);
+		Assert.True(characters.activeSelf);
+	}
+
+	[Fact]
+	public void Flickering_toggles_the_six_lights_at_a_tenth_of_a_second_then_every_second()
+	{
+		Light[] lights = Enumerable.Range(0, 6).Select(i => Make<Light>("Light " + i)).ToArray();
+		foreach (Light light in lights) light.gameObject.tag = "Light";
+		Make<Flickering>("Flickering");
+		(float until, bool on)[] steps = { (0.09f, true), (0.15f, false), (1.05f, false), (1.15f, true), (2.15f, false) };
+		foreach ((float until, bool on) in steps)
+		{
+			RunUntil(until);
+			Assert.All(lights, light => Assert.Equal(on, light.enabled));
+		}
+	}
+
+	[Fact]
+	public void RealtimeRoomConfig_holds_a_pointer_and_releases_it_once()
+	{
+		Assert.Null(RealtimeRoomConfig.FromPointer(IntPtr.Zero));
+		IntPtr pointer = Marshal.AllocHGlobal(64);
+		RealtimeRoomConfig config = RealtimeRoomConfig.FromPointer(pointer);
+		Assert.Equal(pointer, config.SelfPtr().Handle);
+		config.Dispose();
+		config.Dispose();
+		Assert.Equal(1, RealTimeRoomConfig.Released.Count(p => p == pointer));
+	}
+
+	[Fact]
+	public void UnsupportedAppStateClient_refuses_with_its_message()
+	{
+		UnsupportedAppStateClient client = new UnsupportedAppStateClient("no cloud save");
+		Assert.Equal("no cloud save", Assert.Throws<NotImplementedException>(() => client.LoadState(0, null)).Message);
+		Assert.Equal("no cloud save", Assert.Throws<NotImplementedException>(() => client.UpdateState(0, new byte[1], null)).Message);
+		Assert.Throws<ArgumentNullException>(() => new UnsupportedAppStateClient(null));
+	}
+
+	class Configuration : PlatformConfiguration
+	{
+		internal Configuration(IntPtr pointer) : base(pointer) { }
+
+		protected override void CallDispose(HandleRef selfPointer) { }
+	}
+
+	[Fact]
+	public void PlatformConfiguration_hands_out_its_pointer_and_the_plugin_names_its_version()
+	{
+		Assert.Equal(new IntPtr(42), new Configuration(new IntPtr(42)).AsHandle().Handle);
+		Assert.Equal((0x911, "0.9.11", 6111000L), (PluginVersion.VersionInt, PluginVersion.VersionString, PluginVersion.MinGmsCoreVersionCode));
+	}
+}
