@@ -86,7 +86,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<Collider> Colliders() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()); }
 
-		/// <summary>Pairs that start to overlap get OnTriggerEnter or OnCollisionEnter; trigger pairs that part get OnTriggerExit.</summary>
+		/// <summary>Trigger pairs that part get OnTriggerExit; then pairs that start to overlap get OnTriggerEnter or OnCollisionEnter.</summary>
 		static void Contacts()
 		{
 			List<Collider> colliders = Colliders().ToList();
@@ -94,6 +94,14 @@ namespace UnityEngine
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 					if (colliders[i].gameObject != colliders[j].gameObject && colliders[i].Overlaps(colliders[j])) now.Add((colliders[i], colliders[j]));
+			foreach ((Collider a, Collider b) in touching.Except(now))
+			{
+				if ((a.isTrigger || b.isTrigger) && a && b && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
+				{
+					Send(a.gameObject, "OnTriggerExit", b);
+					Send(b.gameObject, "OnTriggerExit", a);
+				}
+			}
 			foreach ((Collider a, Collider b) in now.Except(touching))
 			{
 				if (a.isTrigger || b.isTrigger)
@@ -105,14 +113,6 @@ namespace UnityEngine
 				{
 					Send(a.gameObject, "OnCollisionEnter", new Collision { gameObject = b.gameObject });
 					Send(b.gameObject, "OnCollisionEnter", new Collision { gameObject = a.gameObject });
-				}
-			}
-			foreach ((Collider a, Collider b) in touching.Except(now))
-			{
-				if ((a.isTrigger || b.isTrigger) && a && b && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy)
-				{
-					Send(a.gameObject, "OnTriggerExit", b);
-					Send(b.gameObject, "OnTriggerExit", a);
 				}
 			}
 			touching = now;
