@@ -7,10 +7,9 @@ namespace GooglePlayGames.Native.Cwrapper
 
     internal static class RealTimeRoomConfig
     {
-        /// <summary>Each pointer released, in order, so a run can tell.</summary>
         internal static readonly List<IntPtr> Released = new List<IntPtr>();
 
-        /// <summary>Releases the config memory that the pointer holds (made with Marshal.AllocHGlobal).</summary>
+        // Releases the config memory that the pointer holds (made with Marshal.AllocHGlobal).
         internal static void RealTimeRoomConfig_Dispose(HandleRef self)
         {
             Marshal.FreeHGlobal(self.Handle);

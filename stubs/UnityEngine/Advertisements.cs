@@ -8,11 +8,11 @@ namespace UnityEngine.Advertisements
 
 		public static int shown { get; private set; }
 
-		public static void Initialize(string appId, bool testMode) { initialized = true; }
+		public static void Initialize(string appId, bool testMode) => initialized = true;
 
-		public static bool isReady() { return initialized; }
+		public static bool isReady() => initialized;
 
-		public static void Show() { shown++; }
+		public static void Show() => shown++;
 
 		internal static void Reset() { initialized = false; shown = 0; }
 	}

@@ -18,18 +18,17 @@ namespace UnityEngine
 			set { if (axis == 0) x = value; else if (axis == 1) y = value; else z = value; }
 		}
 
-		internal float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
+		internal float magnitude => MathF.Sqrt(x * x + y * y + z * z);
 
-		/// <summary>Length one in the same direction; a zero vector stays zero.</summary>
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this * (1 / m) : new Vector3(); } }
 
-		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-		internal static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 
-		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
 		{
@@ -48,7 +47,7 @@ namespace UnityEngine
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
 	public struct Quaternion
@@ -61,7 +60,7 @@ namespace UnityEngine
 
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
-		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
@@ -79,9 +78,9 @@ namespace UnityEngine
 			return v + t * q.w + Vector3.Cross(axis, t);
 		}
 
-		internal static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+		internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-		static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 
 		static Quaternion Mix(Quaternion a, Quaternion b, float wa, float wb)
 		{
@@ -94,9 +93,8 @@ namespace UnityEngine
 			return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(degrees / Deg / 2));
 		}
 
-		public static Quaternion Euler(float x, float y, float z) { return AngleAxis(y, 0, 1, 0) * AngleAxis(x, 1, 0, 0) * AngleAxis(z, 0, 0, 1); }
+		public static Quaternion Euler(float x, float y, float z) => AngleAxis(y, 0, 1, 0) * AngleAxis(x, 1, 0, 0) * AngleAxis(z, 0, 0, 1);
 
-		/// <summary>Degrees, each from 0 up to 360.</summary>
 		public Vector3 eulerAngles
 		{
 			get
@@ -108,7 +106,6 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Faces forward with Y up; a zero direction gives the identity.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			Vector3 f = forward.normalized;
@@ -143,7 +140,7 @@ namespace UnityEngine
 
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
-		internal bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
+		internal bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 
 		public override string ToString() { return FormattableString.Invariant($"({x:F0}, {y:F0}, {width:F0} x {height:F0})"); }
 	}
@@ -160,7 +157,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random random = new System.Random();
 
-		/// <summary>An int from min up to max, max excluded.</summary>
-		public static int Range(int min, int max) { return random.Next(min, max); }
+		public static int Range(int min, int max) => random.Next(min, max);
 	}
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
 		public float length;
 	}
 
-	/// <summary>One layer: the clip last played or cross-faded is the one playing.</summary>
+	// One layer: the clip last played or cross-faded is the one playing.
 	public class Animation : Behaviour
 	{
 		[NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -32,14 +32,14 @@ namespace UnityEngine
 			}
 		}
 
-		public void Play(string animation) { playing = animation; }
-		public void Play(string animation, PlayMode mode) { playing = animation; }
-		public void CrossFade(string animation) { playing = animation; }
-		public void CrossFade(string animation, float fadeLength) { playing = animation; }
+		public void Play(string animation) => playing = animation;
+		public void Play(string animation, PlayMode mode) => playing = animation;
+		public void CrossFade(string animation) => playing = animation;
+		public void CrossFade(string animation, float fadeLength) => playing = animation;
 
 		public void Stop(string name) { if (playing == name) playing = null; }
 
-		public bool IsPlaying(string name) { return playing == name; }
+		public bool IsPlaying(string name) => playing == name;
 	}
 
 	public class AudioSource : Behaviour
@@ -49,14 +49,12 @@ namespace UnityEngine
 		public float pitch = 1;
 		public float minDistance = 1;
 
-		/// <summary>Each clip this source has played, in order.</summary>
 		[NonSerialized] public readonly List<AudioClip> played = new List<AudioClip>();
 
-		public void Play() { played.Add(clip); }
-		public void PlayOneShot(AudioClip clip) { played.Add(clip); }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { played.Add(clip); }
+		public void Play() => played.Add(clip);
+		public void PlayOneShot(AudioClip clip) => played.Add(clip);
+		public void PlayOneShot(AudioClip clip, float volumeScale) => played.Add(clip);
 
-		/// <summary>Plays the clip from a new "One shot audio" object at the point.</summary>
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
 		{
 			AudioSource source = new GameObject("One shot audio").AddComponent<AudioSource>();
@@ -66,17 +64,15 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Each frame's OnGUI pass draws a new screen; GUI coordinates start at the top left.</summary>
+	// Each frame's OnGUI pass draws a new screen; GUI coordinates start at the top left.
 	public static class GUI
 	{
-		/// <summary>What the last OnGUI pass drew: a texture or a button's style, with its rect.</summary>
 		public static List<(object drawn, Rect rect)> screen = new List<(object drawn, Rect rect)>();
 		internal static Vector2? click;
 
-		/// <summary>A click at the point in the next frame.</summary>
-		public static void Click(float x, float y) { click = new Vector2(x, y); }
+		public static void Click(float x, float y) => click = new Vector2(x, y);
 
-		public static void DrawTexture(Rect position, Texture image) { screen.Add((image, position)); }
+		public static void DrawTexture(Rect position, Texture image) => screen.Add((image, position));
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
@@ -89,8 +85,7 @@ namespace UnityEngine
 	{
 		public static bool anyKeyDown { get; internal set; }
 
-		/// <summary>A key goes down in the next frame.</summary>
-		public static void PressKey() { anyKeyDown = true; }
+		public static void PressKey() => anyKeyDown = true;
 	}
 
 	public static class Screen
@@ -110,18 +105,17 @@ namespace UnityEngine
 	{
 		internal static readonly Dictionary<string, object> store = new Dictionary<string, object>();
 
-		public static string GetString(string key) { return store.TryGetValue(key, out object value) && value is string s ? s : ""; }
-		public static void SetString(string key, string value) { store[key] = value; }
-		public static int GetInt(string key) { return store.TryGetValue(key, out object value) && value is int i ? i : 0; }
-		public static void SetInt(string key, int value) { store[key] = value; }
+		public static string GetString(string key) => store.TryGetValue(key, out object value) && value is string s ? s : "";
+		public static void SetString(string key, string value) => store[key] = value;
+		public static int GetInt(string key) => store.TryGetValue(key, out object value) && value is int i ? i : 0;
+		public static void SetInt(string key, int value) => store[key] = value;
 	}
 
-	/// <summary>There are no scene files: loading a level changes loadedLevel and the objects stay.</summary>
+	// There are no scene files: loading a level changes loadedLevel and the objects stay.
 	public static class Application
 	{
 		public static int loadedLevel { get; private set; }
 
-		/// <summary>Each level loaded, in order.</summary>
 		public static readonly List<int> loads = new List<int>();
 
 		public static void LoadLevel(int index)

@@ -11,10 +11,8 @@ namespace UnityEngine
 		public string name;
 		internal bool destroyed;
 
-		/// <summary>False for null and for a destroyed object.</summary>
-		public static implicit operator bool(Object o) { return o is not null && !o.destroyed; }
+		public static implicit operator bool(Object o) => o is not null && !o.destroyed;
 
-		/// <summary>Copies a GameObject with its components' fields and its children; the copy gets its own Start.</summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = Scene.Clone((GameObject)original);
@@ -23,12 +21,11 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(Object obj) { Destroy(obj, 0); }
+		public static void Destroy(Object obj) => Destroy(obj, 0);
 
-		/// <summary>Takes the object out of the scene t seconds of game time later, at a frame's end.</summary>
-		public static void Destroy(Object obj, float t) { Scene.destroys.Add((obj, Time.time + t)); }
+		public static void Destroy(Object obj, float t) => Scene.destroys.Add((obj, Time.time + t));
 
-		public override string ToString() { return name; }
+		public override string ToString() => name;
 	}
 
 	public class GameObject : Object
@@ -36,7 +33,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		public string tag = "Untagged";
 
-		/// <summary>Joins the scene.</summary>
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -45,15 +41,15 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get; }
-		public GameObject gameObject { get { return this; } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public GameObject gameObject => this;
+		public Renderer renderer => GetComponent<Renderer>();
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public bool activeSelf { get; private set; } = true;
-		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
-		public void SetActive(bool value) { activeSelf = value; }
+		public void SetActive(bool value) => activeSelf = value;
 
-		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
+		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
 		public T[] GetComponentsInChildren<T>()
 		{
@@ -70,24 +66,24 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		/// <summary>Calls the named method of each script on this object, as an animation event does.</summary>
-		public void SendMessage(string methodName) { Scene.Send(this, methodName); }
+		// Calls the named method of each script on this object, as an animation event does.
+		public void SendMessage(string methodName) => Scene.Send(this, methodName);
 
-		public static GameObject Find(string name) { return Scene.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+		public static GameObject Find(string name) => Scene.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Scene.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+		public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
-		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Transform transform => gameObject.transform;
+		public string tag => gameObject.tag;
+		public Animation animation => GetComponent<Animation>();
+		public Rigidbody rigidbody => GetComponent<Rigidbody>();
+		public AudioSource audio => GetComponent<AudioSource>();
 
-		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
 	public class Behaviour : Component
@@ -99,15 +95,14 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal bool started;
 
-		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0); }
+		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			Scene.invokes.Add(new Scene.Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+			Scene.invokes.Add((this, methodName, Time.time + time, repeatRate));
 		}
 
-		/// <summary>Writes to the engine's log, standard error.</summary>
-		public static void print(object message) { Console.Error.WriteLine(message); }
+		public static void print(object message) => Console.Error.WriteLine(message);
 	}
 
 	public class Transform : Component
@@ -135,11 +130,10 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
-		public Transform root { get { return parent == null ? this : parent.root; } }
+		public Transform root => parent == null ? this : parent.root;
 
-		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
+		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
 
-		/// <summary>The descendant at a path of child names such as "MM/headCube", or null.</summary>
 		public Transform Find(string path)
 		{
 			Transform found = this;
@@ -177,7 +171,7 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public override string ToString() { return name; }
+		public override string ToString() => name;
 	}
 
 	public class GUISkin : Object

@@ -11,8 +11,8 @@ namespace UnityEngine
 		public Vector3 size = new Vector3(1, 1, 1);
 		public bool isTrigger;
 
-		Vector3 min { get { return transform.position + center - size * 0.5f; } }
-		Vector3 max { get { return transform.position + center + size * 0.5f; } }
+		Vector3 min => transform.position + center - size * 0.5f;
+		Vector3 max => transform.position + center + size * 0.5f;
 
 		internal bool Overlaps(Collider other)
 		{
@@ -21,7 +21,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>How far along the ray it enters the box; null for a miss or a box that holds the origin.</summary>
 		internal float? Entry(Ray ray)
 		{
 			Vector3 lo = min, hi = max;
@@ -29,11 +28,6 @@ namespace UnityEngine
 			float near = 0, far = float.MaxValue;
 			for (int i = 0; i < 3; i++)
 			{
-				if (ray.direction[i] == 0)
-				{
-					if (ray.origin[i] < lo[i] || ray.origin[i] > hi[i]) return null;
-					continue;
-				}
 				float t1 = (lo[i] - ray.origin[i]) / ray.direction[i], t2 = (hi[i] - ray.origin[i]) / ray.direction[i];
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
@@ -82,12 +76,11 @@ namespace UnityEngine
 			set { transform.position = value; }
 		}
 
-		public void MovePosition(Vector3 position) { this.position = position; }
+		public void MovePosition(Vector3 position) => this.position = position;
 
-		/// <summary>One default physics step (0.02 s) of the force on a mass of 1.</summary>
-		public void AddForce(Vector3 force) { velocity = velocity + force * 0.02f; }
+		// One default physics step (0.02 s) of the force on a mass of 1.
+		public void AddForce(Vector3 force) => velocity = velocity + force * 0.02f;
 
-		/// <summary>Moves by velocity over the frame, except on frozen position axes.</summary>
 		internal void Step(float deltaTime)
 		{
 			Vector3 p = position;
@@ -99,7 +92,6 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>The nearest active collider that the ray enters, skipping one that holds the ray's origin.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit();
@@ -113,18 +105,17 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A perspective view of 60 degrees with the screen's aspect, along its transform's forward.</summary>
+	// A perspective view of 60 degrees with the screen's aspect, along its transform's forward.
 	public class Camera : Behaviour
 	{
 		static readonly float tanHalfView = MathF.Tan(MathF.PI / 6);
 
-		/// <summary>The first active Camera on an object tagged MainCamera.</summary>
 		public static Camera main
 		{
 			get { return Scene.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
 		}
 
-		static float aspect { get { return (float)Screen.width / Screen.height; } }
+		static float aspect => (float)Screen.width / Screen.height;
 
 		public Ray ViewportPointToRay(Vector3 position)
 		{
@@ -132,7 +123,6 @@ namespace UnityEngine
 			return new Ray(transform.position, transform.rotation * view);
 		}
 
-		/// <summary>Pixels from the screen's bottom left; z is the depth in front of the camera.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 view = Quaternion.Inverse(transform.rotation) * (position - transform.position);

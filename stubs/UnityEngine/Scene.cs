@@ -10,21 +10,11 @@ namespace UnityEngine
 {
 	public static class Scene
 	{
-		internal class Invocation
-		{
-			internal MonoBehaviour target;
-			internal string method;
-			internal float due;
-			internal float repeat;
-		}
-
-		/// <summary>Every object in the scene, active or not, in the order made.</summary>
 		public static readonly List<GameObject> objects = new List<GameObject>();
-		internal static readonly List<Invocation> invokes = new List<Invocation>();
+		internal static readonly List<(MonoBehaviour target, string method, float due, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
 		internal static readonly List<(Object target, float due)> destroys = new List<(Object target, float due)>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		/// <summary>An empty scene at time 0, with the engine's services fresh.</summary>
 		public static void New()
 		{
 			objects.Clear();
@@ -39,7 +29,7 @@ namespace UnityEngine
 			Advertisement.Reset();
 		}
 
-		/// <summary>An object kept out of the scene, to be copied with Instantiate.</summary>
+		// An object kept out of the scene, to be copied with Instantiate.
 		public static GameObject Prefab(string name)
 		{
 			GameObject prefab = new GameObject(name);
@@ -47,10 +37,8 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		/// <summary>
-		/// One frame of the given length: Start (once) and Update, rigidbodies and contacts, OnGUI, the
-		/// due Invokes, then the due destroys.
-		/// </summary>
+		// One frame of the given length: Start (once) and Update, rigidbodies and contacts, OnGUI, the
+		// due Invokes, then the due destroys.
 		public static void Frame(float seconds)
 		{
 			Time.deltaTime = seconds * Time.timeScale;
@@ -67,10 +55,11 @@ namespace UnityEngine
 			GUI.click = null;
 			Input.anyKeyDown = false;
 			invokes.RemoveAll(call => !call.target);
-			foreach (Invocation call in invokes.Where(call => call.due <= Time.time).OrderBy(call => call.due).ToList())
+			foreach (var call in invokes.Where(call => call.due <= Time.time).OrderBy(call => call.due).ToList())
 			{
-				if (call.repeat > 0) call.due += call.repeat; else invokes.Remove(call);
-				if (call.target) Send(call.target, call.method);
+				invokes.Remove(call);
+				if (call.repeat > 0) invokes.Add((call.target, call.method, call.due + call.repeat, call.repeat));
+				Send(call.target, call.method);
 			}
 			foreach ((Object target, float due) destroy in destroys.Where(d => d.due <= Time.time).ToList())
 			{
@@ -80,13 +69,12 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 		}
 
-		static List<MonoBehaviour> Scripts() { return objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
+		static List<MonoBehaviour> Scripts() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-		static bool Live(Behaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
+		static bool Live(Behaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
-		internal static IEnumerable<Collider> Colliders() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()); }
+		internal static IEnumerable<Collider> Colliders() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>());
 
-		/// <summary>Trigger pairs that part get OnTriggerExit; then pairs that start to overlap get OnTriggerEnter or OnCollisionEnter.</summary>
 		static void Contacts()
 		{
 			List<Collider> colliders = Colliders().ToList();
@@ -118,7 +106,6 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		/// <summary>Calls the named method of the script, public or not, where it takes these arguments.</summary>
 		internal static void Send(MonoBehaviour script, string method, params object[] args)
 		{
 			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -151,10 +138,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>
-		/// A copy of the object and its children, with its components' fields; references to the
-		/// original's own objects point at the copies, arrays are copied, [NonSerialized] fields are not.
-		/// </summary>
+		// A copy of the object and its children, with its components' fields; references to the
+		// original's own objects point at the copies, arrays are copied, [NonSerialized] fields are not.
 		internal static GameObject Clone(GameObject original)
 		{
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
