@@ -5,37 +5,11 @@ using GooglePlayGames;
 using GooglePlayGames.Native;
 using GooglePlayGames.Native.Cwrapper;
 using GooglePlayGames.Native.PInvoke;
-using UnityEngine;
 using Xunit;
 
-public class CoreJobsTests : SceneTest
+// The plugin's jobs, which need no scene.
+public class PluginTests
 {
-	[Fact]
-	public void Animations_shows_the_characters_after_two_seconds()
-	{
-		GameObject characters = new GameObject("Chracters");
-		characters.SetActive(false);
-		Make<Animations>("Animations").Chracters = characters;
-		RunUntil(1.9f);
-		Assert.False(characters.activeSelf);
-		RunUntil(2.1f);
-		Assert.True(characters.activeSelf);
-	}
-
-	[Fact]
-	public void Flickering_toggles_the_six_lights_at_a_tenth_of_a_second_then_every_second()
-	{
-		Light[] lights = Enumerable.Range(0, 6).Select(i => Make<Light>("Light " + i)).ToArray();
-		foreach (Light light in lights) light.gameObject.tag = "Light";
-		Make<Flickering>("Flickering");
-		(float until, bool on)[] steps = { (0.09f, true), (0.15f, false), (1.05f, false), (1.15f, true), (2.15f, false) };
-		foreach ((float until, bool on) in steps)
-		{
-			RunUntil(until);
-			Assert.All(lights, light => Assert.Equal(on, light.enabled));
-		}
-	}
-
 	[Fact]
 	public void RealtimeRoomConfig_holds_a_pointer_and_releases_it_once()
 	{
