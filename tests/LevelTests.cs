@@ -141,7 +141,7 @@ public class LevelTests
 	{
 		Application.LoadLevel(loaded);
 		Component screen = tank ? level.checkpoint : level.failed;
-		foreach (GameObject toucher in tank ? new[] { level.foe, level.tank } : new[] { level.tank, level.foe })
+		foreach (GameObject toucher in tank ? new[] { level.foe, level.tank } : new[] { level.healthBox, level.foe })
 		{
 			Assert.Empty(GUI.screen);
 			toucher.transform.position = screen.transform.position;

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public enum WrapMode { Once = 1, Loop = 2 }
 
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum PlayMode { StopAll = 4 }
 
 	public class AnimationState
 	{
