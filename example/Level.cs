@@ -25,7 +25,11 @@ public class Level
 		GameObject g = new GameObject(name) { tag = tag };
 		g.transform.parent = parent;
 		g.transform.localPosition = new Vector3(x, y, z);
-		if (box > 0) (g.AddComponent<Collider>().size, g.GetComponent<Collider>().isTrigger) = (new Vector3(box, box, box), trigger);
+		if (box > 0)
+		{
+			Collider collider = g.AddComponent<Collider>();
+			(collider.size, collider.isTrigger) = (new Vector3(box, box, box), trigger);
+		}
 		return g;
 	}
 

@@ -16,8 +16,9 @@ namespace UnityEngine
 
 		internal bool Overlaps(Collider other)
 		{
+			Vector3 lo = min, hi = max, otherLo = other.min, otherHi = other.max;
 			for (int i = 0; i < 3; i++)
-				if (min[i] >= other.max[i] || other.min[i] >= max[i]) return false;
+				if (lo[i] >= otherHi[i] || otherLo[i] >= hi[i]) return false;
 			return true;
 		}
 
@@ -96,7 +97,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float nearest = float.MaxValue;
-			foreach (Collider c in Scene.Colliders())
+			foreach (Collider c in Scene.Active<Collider>())
 			{
 				float? d = c.Entry(ray);
 				if (d < nearest) { nearest = d.Value; hitInfo.collider = c; }
@@ -112,7 +113,7 @@ namespace UnityEngine
 
 		public static Camera main
 		{
-			get { return Scene.objects.Where(g => g.tag == "MainCamera" && g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
+			get { return Scene.Active<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled); }
 		}
 
 		static float aspect => (float)Screen.width / Screen.height;

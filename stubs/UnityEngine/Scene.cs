@@ -46,7 +46,7 @@ namespace UnityEngine
 				if (Live(script) && !script.started) { script.started = true; Send(script, "Start"); }
 			foreach (MonoBehaviour script in Scripts())
 				if (Live(script) && script.started) Send(script, "Update");
-			foreach (Rigidbody body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
+			foreach (Rigidbody body in Active<Rigidbody>().ToList())
 				body.Step(Time.deltaTime);
 			Contacts();
 			GUI.screen = new List<(object drawn, Rect rect)>();
@@ -73,11 +73,11 @@ namespace UnityEngine
 
 		static bool Live(Behaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
-		internal static IEnumerable<Collider> Colliders() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>());
+		internal static IEnumerable<T> Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>());
 
 		static void Contacts()
 		{
-			List<Collider> colliders = Colliders().ToList();
+			List<Collider> colliders = Active<Collider>().ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
