@@ -29,7 +29,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 	Transform _me;
 	public Transform zombieForDist;
 	public Transform playerForDist;
-	float tempspeed;
+	float walkSpeed;
 	private bool isZombieHit;
 	private bool isZombieRun;
 	private float damage = .5f;
@@ -50,17 +50,17 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 	public GameObject bulletPosition;
 	public int bulletSpeed;
 	public float bulletLifeTime;
-	bool bullet12;
+	bool hasFired;
 	private float nextFire =0.1f;
 	public static float playerHealth = 1000f;
 	
 	// Use this for initialization
 	void Start () 
 	{
-		bullet12 = false;
+		hasFired = false;
 		// Remembers the configured speed so the walk branch can restore it after Attack zeroes
 		// localSpeed.
-		tempspeed = localSpeed;
+		walkSpeed = localSpeed;
 		if (!_me) 
 		{
 			_me = transform;
@@ -85,7 +85,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 		{
 			rigidbody.useGravity = true;
 			model.animation.Stop(attackAnim.name);
-			localSpeed = tempspeed;
+			localSpeed = walkSpeed;
 			rigidbody.constraints = RigidbodyConstraints.None;
 			isZombieHitPlayer = false;
 			if(isBoss==true)
@@ -102,9 +102,9 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 			_me.rotation = Quaternion.Slerp( _me.rotation, Quaternion.LookRotation( destPoint.position - _me.position ), Time.deltaTime * 9.0f );
 			// Keeps the soldier upright by discarding pitch and roll from the slerp.
 			_me.eulerAngles = new Vector3( 0, _me.eulerAngles.y, 0 );
-			Vector3 _V = _me.TransformDirection(0f, 0f, localSpeed);
+			Vector3 velocity = _me.TransformDirection(0f, 0f, localSpeed);
 			// Example: localSpeed 7.5 at 60 fps moves 0.125 units per frame.
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z) + _V * Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + velocity * Time.deltaTime);
 			model.animation.Play(moveAnim.name);
 		}
 		
@@ -128,16 +128,16 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 	{		
 		_me.rotation = Quaternion.Slerp( _me.rotation, Quaternion.LookRotation( player.position - _me.position ), Time.deltaTime * 9.0f );
 		_me.eulerAngles = new Vector3( 0, _me.eulerAngles.y, 0 );
-		Vector3 _V = _me.TransformDirection(0f, 0f, localSpeed);
-		rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z) + _V * Time.deltaTime);
+		Vector3 velocity = _me.TransformDirection(0f, 0f, localSpeed);
+		rigidbody.MovePosition(rigidbody.position + velocity * Time.deltaTime);
 		
 		// Direction 1 is the Y axis.
 		model.GetComponent<CapsuleCollider>().direction = 1;
-		Vector3 temp;
-		temp.x = 0;
-		temp.y = 1;
-		temp.z = 0.14f;
-		model.GetComponent<CapsuleCollider>().center = temp;
+		Vector3 center;
+		center.x = 0;
+		center.y = 1;
+		center.z = 0.14f;
+		model.GetComponent<CapsuleCollider>().center = center;
 		model.animation.Play(attackAnim.name,PlayMode.StopAll);
 		
 		isZombieRun = false;
@@ -146,7 +146,7 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 		if(model.animation.IsPlaying(attackAnim.name))
 		{
 			
-			bullet12 = true;
+			hasFired = true;
 			BulletFire();
 			
 			Vector3 forward = player.transform.position - flamePos.position;
@@ -158,19 +158,19 @@ public class MarineTroopHitDownToRun : MonoBehaviour {
 	public void BulletFire()
 	{	
 		// A bullet spawns on every call, but only one per fireRate interval gets force.
-		GameObject bullet02 = (GameObject) Instantiate(bullet, bulletPosition.transform.position,                   bulletPosition.transform.rotation);
+		GameObject newBullet = (GameObject) Instantiate(bullet, bulletPosition.transform.position, bulletPosition.transform.rotation);
 		// Needs a scene object named Player, or this throws.
-		Vector3 direction = GameObject.Find("Player").transform.position - bullet02.transform.position;
+		Vector3 direction = GameObject.Find("Player").transform.position - newBullet.transform.position;
 		direction.y = direction.y + 0.45f;
 		
 		if (Time.time > nextFire)
 		{
 			// Example: fireRate 0.2 allows at most five pushed bullets per second.
 			nextFire = Time.time + fireRate;
-			bullet02.rigidbody.AddForce(direction * bulletSpeed);		
+			newBullet.rigidbody.AddForce(direction * bulletSpeed);		
 		}
 		
-		Destroy(bullet02.gameObject, 0.2f);
+		Destroy(newBullet.gameObject, 0.2f);
 	}
 	
 	IEnumerator AttackAnimation()
