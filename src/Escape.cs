@@ -8,7 +8,7 @@ public class Escape : MonoBehaviour
 {
     public static bool Escape_Bool;
     bool inTrigger;
-    Transform object1;
+    Transform lastTrigger;
     public AudioClip Pickup_sound;
     static Dictionary<string, int> ac;
 
@@ -24,7 +24,7 @@ public class Escape : MonoBehaviour
     {
         if (inTrigger)
         {
-            switch (object1.tag)
+            switch (lastTrigger.tag)
             {
                 case "Helathbox":
                     {
@@ -37,7 +37,7 @@ public class Escape : MonoBehaviour
                             Escape_Bool = true;
                             // Destroying the exit and clearing inTrigger makes the escape register
                             // once.
-                            Destroy(object1.gameObject);
+                            Destroy(lastTrigger.gameObject);
                             inTrigger = false;
                         }
 
@@ -51,7 +51,7 @@ public class Escape : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         inTrigger = true;
-        object1 = other.transform;
+        lastTrigger = other.transform;
     }
 
     void OnTriggerExit(Collider other)
