@@ -27,7 +27,7 @@ public class Animate1 : MonoBehaviour {
 		animation[idle.name].wrapMode = WrapMode.Once ;
 		animation.Play(idle.name);
 		animation.Stop(clap.name);
-		 Invoke("bool_func",2.5f);
+		 Invoke("switch_to_clap",2.5f);
 		
 	}
 	void clap_anim()
@@ -35,14 +35,14 @@ public class Animate1 : MonoBehaviour {
 		animation[clap.name].wrapMode = WrapMode.Once ;
 		animation.Play(clap.name);
 		animation.Stop(idle.name);
-		Invoke("bool_func2",2.5f);
+		Invoke("switch_to_idle",2.5f);
 		
 	}
-	void bool_func()
+	void switch_to_clap()
 	{
 		Anim_bool = false;
 	}
-		void bool_func2()
+		void switch_to_idle()
 	{
 		Anim_bool = true;
 	}
