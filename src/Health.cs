@@ -39,7 +39,7 @@ public class Health : MonoBehaviour {
 		Vector2 newGUIPos = Camera.main.WorldToScreenPoint(newPos);
 		print (tisekato);
 		left = newGUIPos.x;
-		top = newGUIPos.y;
+		top = Screen.height - newGUIPos.y;
 	}
 
 

@@ -197,7 +197,7 @@ public class LevelTests
 		RunFor(0.1f);
 		Assert.Empty(GUI.screen);
 		Assert.Equal(Screen.width / 2f, level.health.left, 2);
-		Assert.Equal((1 / (15 * MathF.Tan(MathF.PI / 6)) + 1) * Screen.height / 2, level.health.top, 2);
+		Assert.Equal((1 - 1 / (15 * MathF.Tan(MathF.PI / 6))) * Screen.height / 2, level.health.top, 2);
 		Health.shot = true;
 		float full = 0.332f * Screen.width / 3.23f;
 		foreach ((float playerHealth, float width) in new[] { (105, full), (50, full / 2) })
