@@ -38,7 +38,7 @@ public class EnemyRocketBullet : MonoBehaviour
             }            
         }
 
-        else if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "untagged")
+        else if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "Untagged")
         {
             bullet.gameObject.SetActive(false);
             GameObject Explosion = Instantiate(prefebExplosion, transform.position, transform.rotation) as GameObject;

@@ -101,6 +101,7 @@ public class LevelTests
 	[InlineData("Player", "True", true, true)]
 	[InlineData("Player", "False", true, false)]
 	[InlineData("Terrain", "True", true, false)]
+	[InlineData("Untagged", "True", true, false)]
 	[InlineData("Enemy", "True", false, false)]
 	public void EnemyRocketBullet_explodes_on_the_player_or_the_ground(string tag, string soundOn, bool explodes, bool sounds)
 	{
